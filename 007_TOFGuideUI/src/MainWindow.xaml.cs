@@ -10,7 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Threading;
-using TOFGuideUI.Model;
+using OobePCManager.Model;
 using System.Globalization;
 
 namespace TOFGuideUI
