@@ -84,8 +84,8 @@ namespace TOFGuideUI
             ResourceDictionary dict = null;
             try
             {
-                // An unknown locale, such as "XX-YY", throws here and is swallowed, leaving no
-                // merged dictionary, so DynamicResource texts stay empty.
+                // An unknown locale, such as "XX-YY", throws here and is swallowed; the English
+                // dictionary merged in App.xaml then supplies every text.
                 dict = Application.LoadComponent(new Uri("language\\" + LocaleName + ".xaml", UriKind.Relative)) as ResourceDictionary;
             }
             catch

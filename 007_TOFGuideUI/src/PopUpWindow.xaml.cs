@@ -55,8 +55,8 @@ namespace TOFGuideUI
                 CancelBtn.FontSize = 13;
 
 
-                // Content comes from the merged language dictionary; with none loaded, this is
-                // empty and nothing is cut.
+                // Content comes from the merged language dictionary; the English one merged in
+                // App.xaml always supplies it.
                 string str = IntroBtn.Content.ToString();
                 IntroBtn.Content = CutStringByLength(str, IntroBtnMaxWidth);
 
