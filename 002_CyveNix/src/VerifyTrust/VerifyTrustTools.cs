@@ -143,6 +143,7 @@ namespace VerifyTrust
 
                         trustData.dwUIChoice = UiChoice.NoUI;
                         trustData.dwStateAction = StateAction.Close;
+                        Marshal.StructureToPtr(trustData, pData, true);
                         WinVerifyTrust(IntPtr.Zero, pGuid, pData);
                     }
                 }
