@@ -93,12 +93,13 @@ namespace MessageCenterUI.Common
           else if (tag_list[i].content.ToLowerInvariant().IndexOf("<c") >= 0)
           {
             item.style = FONT_STYLE.FONT_STYLE_COLOR;
-            // Stripping '<', '>', '#' and 'c' leaves the hex digits, so "<c#FF0000>" yields
-            // 0xFF0000. A tag that is not plain hex after stripping makes ToInt32 throw.
+            // Stripping '<', '>', '#' and then the tag's own leading 'c' leaves the hex digits, so
+            // "<c#FF0000>" yields 0xFF0000 and "<c#CCCCCC>" yields 0xCCCCCC. A tag that is not plain
+            // hex after stripping makes ToInt32 throw.
             string colorstr = tag_list[i].content.ToLowerInvariant().Replace('<', ' ');
             colorstr = colorstr.Replace('>', ' ');
             colorstr = colorstr.Replace('#', ' ');
-            colorstr = colorstr.Replace('c', ' ').Trim();
+            colorstr = colorstr.Trim().Substring(1).Trim();
             item.para = System.Convert.ToInt32(colorstr, 16);
           }
           else if (tag_list[i].content.ToLowerInvariant().IndexOf("<b") >= 0)

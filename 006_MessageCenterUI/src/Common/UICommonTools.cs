@@ -501,6 +501,19 @@ namespace MessageCenterUI.Common
             return AppDomain.CurrentDomain.BaseDirectory + "skin/" + "MBAMessageCenter/" + path;
         }
 
+        /// <summary>
+        /// The skin image that a tip's icon field names, or null when it names none that exists.
+        /// </summary>
+        public static BitmapImage GetImageByFilepath(string filepath)
+        {
+            if (string.IsNullOrEmpty(filepath))
+            {
+                return null;
+            }
+            string path = FilepathToImageFullPath(filepath);
+            return File.Exists(path) ? new BitmapImage(new Uri(path)) : null;
+        }
+
         public static void OpenCalc()
         {
             Process.Start("calc");

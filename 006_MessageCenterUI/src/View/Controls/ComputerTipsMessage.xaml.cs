@@ -91,7 +91,7 @@ namespace MessageCenterUI.View.Controls
                 // about to replace it.
                 CommonTools.SendUICloseTips(message.GuidDes);
             }
-            if (message.ShowMode == ConstDefine.SHOW_MODE.SHOW_MODE_REPLACED)
+            if (message.ShowMode == ConstDefine.SHOW_MODE.SHOW_MODE_CREATE)
             {
                 ITipsBase item = AddTips(message, is_new_tips, index);
                 if (item != null)

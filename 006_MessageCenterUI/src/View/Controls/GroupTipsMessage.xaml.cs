@@ -70,7 +70,7 @@ namespace MessageCenterUI.View.Controls
         {
             // Only the chart that matches the device is accepted: battery when power is supported,
             // CPU usage otherwise. The other one is dropped.
-            if ((!App.is_support_power && message_chart.ChartType == ConstDefine.CHART_TYPE.CHART_TYPE_BATTERY) ||
+            if ((!App.is_support_power && message_chart.ChartType == ConstDefine.CHART_TYPE.CHART_TYPE_POWER) ||
                 (App.is_support_power && message_chart.ChartType == ConstDefine.CHART_TYPE.CHART_TYPE_CPU_USAGE))
             {
                 return;

@@ -1,3 +1,4 @@
+using MessageCenterUI.Common;
 using MessageCenterUI.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -47,6 +48,7 @@ namespace MessageCenterUI.View.Controls
         {
             this.DataContext = context;
             this.data_context = context as Model.ProgressMessage;
+            this.imageTitleIcon.Source = UICommonTools.GetImageByFilepath(this.data_context?.TitleIcon);
         }
         private Panel parent_container = null;
         const int TIPS_PROGRESS_FIXED_HEIGHT = 72;
@@ -126,14 +128,14 @@ namespace MessageCenterUI.View.Controls
         }
 
         /// <summary>
-        /// Only ACTION_AFTER_CLICK_NONE acts here, by hiding the window; all other actions do
-        /// nothing locally.
+        /// Only ACTION_AFTER_CLICK_CLOSE_MAINWND acts here, by hiding the window; all other actions
+        /// do nothing locally.
         /// </summary>
         private void SetClickAction(ConstDefine.ACTION_AFTER_CLICK action)
         {
             switch(action)
             {
-                case ConstDefine.ACTION_AFTER_CLICK.ACTION_AFTER_CLICK_NONE:
+                case ConstDefine.ACTION_AFTER_CLICK.ACTION_AFTER_CLICK_CLOSE_MAINWND:
                     CommonVM.GetInstance().SetUIReply(CommonVM.WND_UI_REPLY_EVENT.WND_UI_REPLY_EVENT_WND_HIDE);
                     break;
                 default:
