@@ -23,7 +23,8 @@ namespace TOFGuideUI
             {
                 if(e.Args.Count() > 0)
                 {
-                    // Only the first argument is kept, under "Args"; nothing shown reads it.
+                    // The first argument is kept under "Args"; MainWindow's constructor reads it to choose
+                    // the guide (wave, press or popup) or the guide pages.
                     this.Properties["Args"] = e.Args[0];
                 }
                 if(e.Args.Count() > 1)
