@@ -7,7 +7,7 @@ namespace VerifyTrust
     /// <summary>
     /// Class with native VerifyTrust helper methods
     /// </summary>
-    internal static class VerifyTrustTools
+    public static class VerifyTrustTools
     {
         private const uint CertNameRdnType = 2;
 
