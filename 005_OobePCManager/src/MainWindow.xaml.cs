@@ -227,6 +227,15 @@ namespace OobePCManager
         public OobeRemindWnd()
         {
             InitializeComponent();
+
+            if (IsSupportPureOS())
+            {
+                DetailesTitle.Text = this.FindResource("IDS_PCMANAGER_GENERAL_OOBE_REMIND_TIPS_OS") as string;
+            }
+            else
+            {
+                DetailesTitle.Text = this.FindResource("IDS_PCMANAGER_GENERAL_OOBE_REMIND_TIPS") as string;
+            }
         }
 
         public void OnWndLoad(object sender, RoutedEventArgs e)
