@@ -153,7 +153,6 @@ namespace MessageCenterUI
         {
             CHART_TYPE_POWER = 0,
             CHART_TYPE_CPU_USAGE = 1,
-            CHART_TYPE_CPU_TEMPERATURE = 2,
         }
 
         public enum CLIPBOARD_ITEM_TYPE : int

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using MessageCenterUI;
 using MessageCenterUI.Common;
 using MessageCenterUI.Model;
@@ -67,6 +69,38 @@ namespace Program.Tests
 
             Assert.Equal(1700000000, from_message.DocTimestamp);
             Assert.Equal(1700000000, from_update.DocTimestamp);
+        }
+
+        /// <summary>
+        /// A normal tip keeps its close options, its icon rows, its text rows and its fold status.
+        /// </summary>
+        [Fact]
+        public void NormalMessageKeepsCloseOptionsRowsAndFoldStatus()
+        {
+            ConstDefine.NormalMessage_IPC message = new ConstDefine.NormalMessage_IPC();
+            message.CloseOption = new IntPtr[10];
+            message.CloseOption[0] = Marshal.StringToHGlobalUni("Later");
+            message.CloseOption[1] = Marshal.StringToHGlobalUni("Never");
+            message.CloseOptionLength = 2;
+            message.Items = new IntPtr[1024];
+            message.Items[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(ConstDefine.ITEM_DATA)));
+            Marshal.StructureToPtr(new ConstDefine.ITEM_DATA { Name = "Fan", LabelTxt = "On" }, message.Items[0], false);
+            message.ItemsLength = 1;
+            message.ItemsTxt = new IntPtr[1024];
+            message.ItemsTxt[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(ConstDefine.ITEM_DATA_TXT)));
+            Marshal.StructureToPtr(new ConstDefine.ITEM_DATA_TXT { Title = "Disk", Description = "Almost full" }, message.ItemsTxt[0], false);
+            message.ItemsTxtLength = 1;
+            message.FoldStatus = ConstDefine.FOLD_STATUS.FOLD_STATUS_FOLD;
+            NormalMessage normal = new NormalMessage();
+
+            normal.CopyFromNormalMessage_IPC(message);
+
+            Assert.Equal(new List<string> { "Later", "Never" }, normal.CloseOption);
+            Assert.Equal("Fan", Assert.Single(normal.Items).Name);
+            Assert.Equal("On", normal.Items[0].LabelTxt);
+            Assert.Equal("Disk", Assert.Single(normal.ItemsTxt).Title);
+            Assert.Equal("Almost full", normal.ItemsTxt[0].Description);
+            Assert.Equal(ConstDefine.FOLD_STATUS.FOLD_STATUS_FOLD, normal.FoldStatus);
         }
     }
 }

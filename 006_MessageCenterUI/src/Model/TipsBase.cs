@@ -39,5 +39,18 @@ namespace MessageCenterUI.Model
             }
             return list;
         }
+
+        /// <summary>
+        /// Reads the first length slots of an inline pointer block as records of type T.
+        /// </summary>
+        protected static List<T> ReadStructs<T>(IntPtr[] items, int length)
+        {
+            List<T> list = new List<T>();
+            for (int i = 0; i < length; i++)
+            {
+                list.Add((T)Marshal.PtrToStructure(items[i], typeof(T)));
+            }
+            return list;
+        }
     }
 }

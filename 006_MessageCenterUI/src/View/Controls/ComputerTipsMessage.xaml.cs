@@ -42,9 +42,9 @@ namespace MessageCenterUI.View.Controls
         }
         public void RefreshChartMessage(ChartMessage message_chart)
         {
-            // Only one CPU chart type is accepted per machine: temperature when power is
-            // supported, usage otherwise.
-            if (App.is_support_power == false && message_chart.ChartType == ConstDefine.CHART_TYPE.CHART_TYPE_CPU_TEMPERATURE) //如果不支持power就不处理cpu温度信息
+            // Only one chart type is accepted per machine: the power chart when power is
+            // supported, CPU usage otherwise.
+            if (App.is_support_power == false && message_chart.ChartType == ConstDefine.CHART_TYPE.CHART_TYPE_POWER) //如果不支持power就不处理power图表信息
                 return;
             else if (App.is_support_power == true && message_chart.ChartType == ConstDefine.CHART_TYPE.CHART_TYPE_CPU_USAGE) //如果支持power就不处理cpu占用信息
                 return;

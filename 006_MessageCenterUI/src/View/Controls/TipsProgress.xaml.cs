@@ -2,7 +2,6 @@ using MessageCenterUI.Common;
 using MessageCenterUI.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
@@ -165,28 +164,8 @@ namespace MessageCenterUI.View.Controls
             {
                 return;
             }
-            // Two or more close options open a choice popup; fewer send a plain close reply with
-            // no option index.
-            if(this.data_context.CloseOption.Count >= 2)
-            {
-                double option1_width = CloseOption1.GetOptionWidth();
-                double option2_width = CloseOption2.GetOptionWidth();
-                // Both option buttons get the same width: the wider of the two, but never less
-                // than CLOSE_OPTION_MIN_WIDTH.
-                double width = System.Math.Max(System.Math.Max(option1_width, option2_width), ConstDefine.CLOSE_OPTION_MIN_WIDTH);
-                CloseOption1.Width = width;
-                CloseOption2.Width = width;
-                this.popupClose.PlacementTarget = this.btnClose;
-                this.popupClose.Placement = PlacementMode.Bottom;
-                this.popupClose.PopupAnimation = PopupAnimation.Fade;
-                this.popupClose.IsOpen = true;
-                // StaysOpen is false, so a click outside the popup closes it.
-                this.popupClose.StaysOpen = false;
-            }
-            else
-            {
-                MessageVM.GetInstance().SetUIReply(this.data_context.Guid, ConstDefine.REPLY_EVENT.REPLY_EVENT_CLICK_CLOSE_BTN);
-            }
+            TipsPanelHelper.ShowCloseOptions(this.popupClose, this.btnClose, this.CloseOption1, this.CloseOption2,
+                                             this.data_context.Guid, this.data_context.CloseOption.Count);
             // Marked handled so the click does not bubble up to userControl_MouseLeftButtonDown
             // and also count as an item click.
             e.Handled = true;
