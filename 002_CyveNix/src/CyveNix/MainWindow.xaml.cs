@@ -127,6 +127,7 @@ namespace CyveNix
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void GetDeviceStatusCallbackHandler(ulong mac, ushort status);
 
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void GetBatteryLevelCallbackHandler(ulong mac, ushort left, ushort right, ushort total, ushort isCharging);
 
         private GetDeviceStatusCallbackHandler GetDeviceStatusFun;

@@ -9,7 +9,13 @@ namespace VerifyTrust
     /// </summary>
     public static class VerifyTrustTools
     {
-        private const uint CertNameRdnType = 2;
+        private const uint CertNameAttrType = 3;
+
+        /// <summary>
+        /// szOID_COMMON_NAME as a null-terminated ANSI string, the pvTypePara of CertNameAttrType.
+        /// Allocated once for the life of the process.
+        /// </summary>
+        private static readonly IntPtr CommonNameOid = Marshal.StringToHGlobalAnsi("2.5.4.3");
 
         #region Native Methods
 
@@ -40,18 +46,17 @@ namespace VerifyTrust
             return VerifyDigitalSignature(System.Windows.Forms.Application.StartupPath + "\\SafeInspection.dll", "Example Gadget Corp.");
         }
 
+        /// <summary>
+        /// Returns the subject's common name in a block that the caller frees with FreeHGlobal.
+        /// </summary>
         private static unsafe IntPtr GetCertificateDescription(IntPtr certCtx)
         {
             uint cbSize;
             IntPtr pwszStr = IntPtr.Zero;
 
-            // dwType is passed by address as pvTypePara, so it has to stay a local on the stack
-            // for both calls.
-            CertStr dwType = CertStr.CertX500NameStr;
-
             // With a null buffer and zero length, the call returns the needed length in UTF-16
             // characters, terminator included.
-            cbSize = CertGetNameStringW(certCtx, CertNameRdnType, 0, new IntPtr(&dwType), IntPtr.Zero, 0);
+            cbSize = CertGetNameStringW(certCtx, CertNameAttrType, 0, CommonNameOid, IntPtr.Zero, 0);
             if (cbSize != 0)
             {
                 // The length is in characters and each is two bytes, so 40 characters need 80
@@ -62,7 +67,7 @@ namespace VerifyTrust
                     return pwszStr;
                 }
 
-                CertGetNameStringW(certCtx, CertNameRdnType, 0, new IntPtr(&dwType), pwszStr, cbSize);
+                CertGetNameStringW(certCtx, CertNameAttrType, 0, CommonNameOid, pwszStr, cbSize);
             }
 
             //返回证书信息 
@@ -72,7 +77,7 @@ namespace VerifyTrust
 
         /// <summary>
         /// Returns true only when WinVerifyTrust returns 0; when the signer certificate can be
-        /// read, its X.500 subject must also contain fileSignature (ordinal, case-sensitive).
+        /// read, its subject's common name must also equal fileSignature (ordinal, case-sensitive).
         /// </summary>
         public static bool VerifyDigitalSignature(string fileName, string fileSignature, bool allowNetworkCheck = false)
         {
@@ -134,7 +139,8 @@ namespace VerifyTrust
                                         if (strCert != IntPtr.Zero)
                                         {
                                             string ret = Marshal.PtrToStringUni(strCert);
-                                            isSigned = isSigned && ret.Contains(fileSignature);
+                                            Marshal.FreeHGlobal(strCert);
+                                            isSigned = isSigned && ret == fileSignature;
                                         }
                                     }
                                 }
