@@ -1144,9 +1144,8 @@ namespace MonitorManage
             double mousePositionX = e.GetPosition(gridColor).X;
             if (mousePositionX >= 18 && mousePositionX <= 384)
             {
-                // Here the thumb margin is x-18, whereas the drag handler uses x-12 for the same
-                // position.
-                rectColorThumb.Margin = new Thickness(mousePositionX - 18, 0, 0, 0);
+                // The thumb margin is the slider position plus 6, as in the drag handler.
+                rectColorThumb.Margin = new Thickness(mousePositionX - 12, 0, 0, 0);
                 ColorTempAdjust((int)(mousePositionX-18));
                 
             }
@@ -1304,11 +1303,11 @@ namespace MonitorManage
             }
             Util.Tools.RGB gammaRGB = new Util.Tools.RGB(1, 1, 1);
             this.PointForIntel.Margin = new Thickness(x, y, 0, 0);
-            int setResult = 0;
+            int setResult = intelResult;
             // A new gamma write is issued only before the first call has ever run (setGammNum ==
             // 0) or after the previous call reported 0. Marking intelResult as -101 first blocks
             // further writes until the background call stores its result. When the write is
-            // skipped, setResult stays 0, so the position is still saved.
+            // skipped, setResult keeps the failed result, so the position is not saved.
             if (intelResult == 0 || setGammNum == 0) // 确保对gamma硬件表内部初始化的时候只设置一次gamma值
             {
                 intelResult = -101;
@@ -1364,7 +1363,7 @@ namespace MonitorManage
             Util.Tools.RGB gammaRGB = new Util.Tools.RGB(1, 1, 1);
             this.PointForIntel.Margin = new Thickness(dx, dy, 0, 0);
             /// 设置显卡 GAMMA 表
-            int setResult = 0;
+            int setResult = intelResult;
             // This uses the same gate as SetTemperFromAngle. At most one native gamma call is in
             // flight at a time, and a failed result (non-zero) stops later calls.
             if (intelResult == 0 || setGammNum== 0) // 确保对gamma硬件表内部初始化的时候只设置一次gamma值
@@ -1433,8 +1432,8 @@ namespace MonitorManage
             float b = rgb.b;
 
             // The native gamma call runs on a separate thread. intelResult, gammFlag and
-            // setGammNum are written from that thread. The method returns whatever gammFlag holds
-            // when it returns, and does not wait for the thread.
+            // setGammNum are written from that thread. The method waits for the thread and returns
+            // the result of the native call.
             Thread t = new Thread(() =>
             {
                 if (display_type == Util.Tools.DISPLAY_TYPE.DISPLAY_INTEL)
@@ -1458,6 +1457,7 @@ namespace MonitorManage
                 }
             });
             t.Start();
+            t.Join();
             return gammFlag;
         }
         /// <summary>
@@ -1483,7 +1483,7 @@ namespace MonitorManage
             }
             Util.Tools.RGB gammaRGB = new Util.Tools.RGB(1, 1, 1);
             this.PointForIntel.Margin = new Thickness(x, y, 0, 0);
-            int setResult = 0;
+            int setResult = intelResult;
             // This uses the same one-call-at-a-time gate as the other two gamma entry points.
             if (intelResult == 0 || setGammNum == 0)
             {
