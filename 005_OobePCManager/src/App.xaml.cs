@@ -67,9 +67,8 @@ namespace OobePCManager
 
             Process[] processes = Process.GetProcessesByName(current.ProcessName);
 
-            // The path comparison concerns only this process, so in effect any other process with
-            // the same name counts as a running instance.
-            return processes.FirstOrDefault(p => p.Id != current.Id && current.MainModule.FileName == Assembly.GetExecutingAssembly().Location.Replace("/", "\\"));
+            // Only another process started from this same executable counts as a running instance.
+            return processes.FirstOrDefault(p => p.Id != current.Id && p.MainModule.FileName == Assembly.GetExecutingAssembly().Location.Replace("/", "\\"));
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
@@ -78,8 +77,9 @@ namespace OobePCManager
 
             if (proc != null)
             {
-                // Shutdown does not return early; the rest of this method still runs.
+                // Shutdown does not end this method by itself, so it returns here.
                 Shutdown();
+                return;
             }
 
             if (e.Args.Length > 0)

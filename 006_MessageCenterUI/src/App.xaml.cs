@@ -90,7 +90,7 @@ namespace MessageCenterUI
 
             return Process.GetProcessesByName(currentProcess.ProcessName)
                 .FirstOrDefault(p => p.Id != currentProcess.Id &&
-                    currentProcess.MainModule.FileName
+                    p.MainModule.FileName
                     ==
                     Assembly.GetExecutingAssembly().Location.Replace("/", "\\"));
         }

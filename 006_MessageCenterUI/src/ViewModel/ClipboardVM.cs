@@ -50,9 +50,12 @@ namespace MessageCenterUI.ViewModel
                 case ConstDefine.CLIPBOARD_REPLY_EVENT.CLIPBOARD_REPLY_EVENT_REMOVE:
                     {
                         //增加剪贴板删除回调功能
-                       if(messages.ContainsKey(para))
+                       lock (locker)
                        {
-                            CommonTools.SendUICloseTips(messages[para].Guid);
+                           if(messages.ContainsKey(para))
+                           {
+                                CommonTools.SendUICloseTips(messages[para].Guid);
+                           }
                        }
                        
                        Remove(para);

@@ -87,6 +87,7 @@ namespace MessageCenterUI.View.Controls
             if (message.GuidDes != "" && ui_items.ContainsKey(message.GuidDes))
             {
                 ui_items[message.GuidDes].RemoveTips(false);
+                ui_items.Remove(message.GuidDes);
                 // The other side is told the old tip was closed, even when the same message is
                 // about to replace it.
                 CommonTools.SendUICloseTips(message.GuidDes);
@@ -198,9 +199,9 @@ namespace MessageCenterUI.View.Controls
         private int SortItem(Panel parent, TipsBase message)
         {
             // Children are kept in descending order by level, then by timestamp; the new tip goes
-            // before the first child that is not higher in level and not newer. Example: levels
-            // [3,2,2] with timestamps [_,50,10] and a new level 2 at 30 gives index 2. Each child
-            // must implement ITipsBase or the cast yields null and this throws.
+            // before the first child that is lower in level, or of its level and not newer.
+            // Example: levels [3,2,2] with timestamps [_,50,10] and a new level 2 at 30 gives
+            // index 2. Each child must implement ITipsBase or the cast yields null and this throws.
             int index = 0;
             for (int i = 0; i < parent.Children.Count; i++)
             {
@@ -213,7 +214,7 @@ namespace MessageCenterUI.View.Controls
                 }
                 else
                 {
-                    if (timestamp > message.Timestamp) //再按时间排序
+                    if (level == message.Level && timestamp > message.Timestamp) //再按时间排序
                     {
                         index++;
                     }

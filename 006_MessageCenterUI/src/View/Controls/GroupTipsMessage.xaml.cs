@@ -128,6 +128,7 @@ namespace MessageCenterUI.View.Controls
                     // The old tip is removed before the new one is created. A tip that gets
                     // overwritten this way is also reported as closed to the plugin.
                     this.ui_items[message.GuidDes].RemoveTips(false);
+                    this.ui_items.Remove(message.GuidDes);
 
                     //tips 被覆盖情况下通知插件
                     CommonTools.SendUICloseTips(message.GuidDes);
@@ -149,7 +150,7 @@ namespace MessageCenterUI.View.Controls
             else if (message.ShowMode == ConstDefine.SHOW_MODE.SHOW_MODE_CREATE_AND_UPDATE)
             {
                 // Looked up by Guid, while the earlier lookups used GuidDes. The old tip removed
-                // above is still in ui_items, so it counts here as existing.
+                // above is no longer in ui_items, so a new tip is created in its place.
                 if (!this.ui_items.ContainsKey(message.Guid))
                 {
                     ITipsBase tips = AddTips(message, animation, index);
@@ -273,7 +274,7 @@ namespace MessageCenterUI.View.Controls
                 }
                 else
                 {
-                    if (child_t <= message.Timestamp)
+                    if (child_tl < message.Level || child_t <= message.Timestamp)
                     {
                         break;
                     }
