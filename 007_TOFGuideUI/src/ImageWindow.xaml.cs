@@ -78,8 +78,8 @@ namespace TOFGuideUI
         {
             Key key = (e.Key == Key.System ? e.SystemKey : e.Key);
 
-            // F4 also sets the flag, so a plain F4 press counts as Alt+F4 too.
-            if ((key == Key.LeftAlt) || (key == Key.RightAlt) || (key == Key.F4))
+            // Only an Alt key sets the flag, so a plain F4 press does not count as Alt+F4.
+            if ((key == Key.LeftAlt) || (key == Key.RightAlt))
             {
                 AltKeyDown = true;
             }
@@ -96,7 +96,7 @@ namespace TOFGuideUI
         {
             // Alt arrives as Key.System, so the real key comes from SystemKey.
             Key key = (e.Key == Key.System ? e.SystemKey : e.Key);
-            // Only releasing Alt clears the flag; once F4 has set it, it stays set until an Alt
+            // Only releasing Alt clears the flag; once Alt has set it, it stays set until an Alt
             // key-up.
             if ((key == Key.LeftAlt) || (key == Key.RightAlt))
             {

@@ -53,6 +53,7 @@ namespace TOFGuideUI
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void DetectGestCallBackHandler(ushort gestValue);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void GetGesSwiStatusCallBackHandler(ushort gestSwiStatus);
 
         // 窗口相关
@@ -511,11 +512,15 @@ namespace TOFGuideUI
                     // 从50字符位置开始找到切分点
                     while (MeasureTextWidthYaHei(text.Substring(0, tmp), 16) < MainDialogMaxTittleWidth)
                     {
-                        // Each pass extends the prefix to just after the next space. The loop
-                        // stops once that prefix reaches the width limit, or when no spaces are
-                        // left.
+                        // Each pass extends the prefix to just after the next space. After the
+                        // first space, the loop stops before a space whose prefix would reach the
+                        // width limit, or when no spaces are left.
                         strEnd = text.IndexOf(' ', strEnd);
                         if (strEnd < 0)
+                        {
+                            break;
+                        }
+                        if (tmp > 50 && MeasureTextWidthYaHei(text.Substring(0, strEnd), 16) >= MainDialogMaxTittleWidth)
                         {
                             break;
                         }
@@ -644,8 +649,9 @@ namespace TOFGuideUI
         private void StartWaveGuide()
         {
             // 开启左右挥动手势
-            SetTOFLRSwitchStatus(true);
+            // The status is read before switching on, so CloseWindows can restore an off state.
             GetTOFLRSwitchStatus();
+            SetTOFLRSwitchStatus(true);
 
             // 开始时钟同步
             CurGuideType = GuideType.Wave;
@@ -685,8 +691,8 @@ namespace TOFGuideUI
         private void StartPressGuide()
         {
             // 开启轻按手势
-            SetTOFTapSwitchStatus(true);
             GetTOFTapSwitchStatus();
+            SetTOFTapSwitchStatus(true);
 
             // 开始时钟同步
             CurGuideType = GuideType.Press;

@@ -49,8 +49,8 @@ namespace TOFGuideUI
         {
             Key key = (e.Key == Key.System ? e.SystemKey : e.Key);
 
-            // F4 alone also sets the flag, so a bare F4 press is treated as Alt+F4.
-            if ((key == Key.LeftAlt) || (key == Key.RightAlt) || (key == Key.F4))
+            // Only an Alt key sets the flag, so a bare F4 press is not treated as Alt+F4.
+            if ((key == Key.LeftAlt) || (key == Key.RightAlt))
             {
                 AltKeyDown = true;
             }

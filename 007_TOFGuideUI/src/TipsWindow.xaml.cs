@@ -69,8 +69,8 @@ namespace TOFGuideUI
         {
             Key key = (e.Key == Key.System ? e.SystemKey : e.Key);
 
-            // F4 alone also sets the flag, so F4 without Alt exits as well.
-            if ((key == Key.LeftAlt) || (key == Key.RightAlt) || (key == Key.F4))
+            // Only an Alt key sets the flag, so F4 without Alt does not exit.
+            if ((key == Key.LeftAlt) || (key == Key.RightAlt))
             {
                 AltKeyDown = true;
             }
