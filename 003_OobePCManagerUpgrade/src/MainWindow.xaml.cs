@@ -55,6 +55,7 @@ namespace OobePCManagerUpgrade
                 var regSetting = regPCManger.CreateSubKey("setting");
                 regSetting.SetValue("oobeupgrade", tempValue,Microsoft.Win32.RegistryValueKind.DWord);
                 regSetting.Close();
+                regPCManger.Close();
             }
             // CreateSubKey opens the key if it exists or creates it, so the flag ends up set even
             // when the first block was skipped.
